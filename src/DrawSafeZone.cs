@@ -17,10 +17,8 @@ namespace TriviaGame
             int width = device.Viewport.Width;
             int height = device.Viewport.Height;
 
-            // A level count of 0 asks for a full mipmap chain, while SetData only fills the top
-            // level.
-            safeZoneTexture = new Texture2D(device, width, height, 0, TextureUsage.None, SurfaceFormat.Color);
-            failZoneTexture = new Texture2D(device, width, height, 0, TextureUsage.None, SurfaceFormat.Color);
+            safeZoneTexture = new Texture2D(device, width, height, false, SurfaceFormat.Color);
+            failZoneTexture = new Texture2D(device, width, height, false, SurfaceFormat.Color);
 
             Color[] safeZoneColor = new Color[width * height];
             Color[] failZoneColor = new Color[width * height];
@@ -36,10 +34,10 @@ namespace TriviaGame
                 {
                     int index = y * width + x;
                     //safeZone is the fill, alpha and stuff for where the safe zone is
-                    safeZoneColor[index] = titleSafeArea80.Contains(x, y) ? Color.TransparentWhite :
-                        (titleSafeArea90.Contains(x, y)  ? new Color(0, 0, 0, 255) : Color.TransparentWhite);
+                    safeZoneColor[index] = titleSafeArea80.Contains(x, y) ? Color.Transparent :
+                        (titleSafeArea90.Contains(x, y)  ? new Color(0, 0, 0, 255) : Color.Transparent);
 
-                    failZoneColor[index] = titleSafeArea90.Contains(x, y) ? Color.TransparentWhite : new Color(0, 0, 0, 255);
+                    failZoneColor[index] = titleSafeArea90.Contains(x, y) ? Color.Transparent : new Color(0, 0, 0, 255);
 
 
                 }

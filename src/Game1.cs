@@ -476,6 +476,7 @@ namespace TriviaGame
             graphics.PreferredBackBufferWidth = 1280;
             graphics.PreferredBackBufferHeight = 720;
             graphics.PreferMultiSampling = true;
+            graphics.PreparingDeviceSettings += (sender, e) => e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
 
             graphics.ApplyChanges();
 
@@ -982,7 +983,7 @@ namespace TriviaGame
             {
                 if (fadeIntoLoader)
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                     spriteBatch.Draw(loadScreen, fullScreen, new Color(fade, fade, fade));
 
@@ -1015,7 +1016,7 @@ namespace TriviaGame
 
                 if (gameLoading == true && fadeIntoLoaderDone == true)
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                     spriteBatch.Draw(loadScreen, fullScreen, Color.White);
                     startLoading = false;
@@ -1034,7 +1035,7 @@ namespace TriviaGame
 
                 if (fadeLoader == true && fadeLoaderDone == false)
                 {
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                     spriteBatch.Draw(loadScreen, fullScreen, new Color(fade, fade, fade, fade));
                     
@@ -1057,7 +1058,7 @@ namespace TriviaGame
 
             if (endLoading)
             {
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                 spriteBatch.Draw(menuBackground, fullScreen, Color.White);
 
@@ -1436,7 +1437,7 @@ namespace TriviaGame
                 {
                     // Black overlay fading out over the new screen. When it finishes, the menu
                     // drop and voice timing are allowed to start.
-                    spriteBatch.Draw(loadScreen, fullScreen, new Color(0, 0, 0, fade));
+                    spriteBatch.Draw(loadScreen, fullScreen, new Color((byte)0, (byte)0, (byte)0, fade));
 
                     if (fade - fadeSpeed <= 1)
                     {
@@ -4821,7 +4822,9 @@ namespace TriviaGame
         {
             sfx1 = Content.Load<SoundEffect>("Audio/SoundEffects/" + sfxName);
             sfx1.Name = sfxName;
-            sfx1Loaded = sfx1.Play(1.0f, 0.0f, 0.0f, loop);
+            sfx1Loaded = sfx1.CreateInstance();
+            sfx1Loaded.IsLooped = loop;
+            sfx1Loaded.Play();
         }
 
         /// <summary>
@@ -5614,7 +5617,7 @@ namespace TriviaGame
 
         private void checkFPS(GameTime gameTime, SpriteBatch _Sprites)
         {
-            float _ElapsedTime = (float)gameTime.ElapsedRealTime.TotalSeconds;
+            float _ElapsedTime = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
             _TotalTime += _ElapsedTime;
 

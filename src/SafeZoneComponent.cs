@@ -39,8 +39,8 @@ namespace TriviaGame
             int height = GraphicsDevice.Viewport.Height;
 
             // creates texture2d for safezone and failzone
-            safeZoneTexture = new Texture2D(GraphicsDevice, width, height, 0, TextureUsage.None, SurfaceFormat.Color);
-            failZoneTexture = new Texture2D(GraphicsDevice, width, height, 0, TextureUsage.None, SurfaceFormat.Color);
+            safeZoneTexture = new Texture2D(GraphicsDevice, width, height, false, SurfaceFormat.Color);
+            failZoneTexture = new Texture2D(GraphicsDevice, width, height, false, SurfaceFormat.Color);
 
             // creates color array based on pixel quantity
             Color[] safeColors = new Color[width * height];
@@ -60,10 +60,10 @@ namespace TriviaGame
                     int currentColor = (y * width) + x;
 
                     // sets currently displayed zone based on inclusion in retangle
-                    safeColors[currentColor] = safeRectangle.Contains(x, y) ? Color.TransparentWhite : (failRectangle.Contains(x, y) ? new Color(0, 0, 0, 255) : Color.TransparentWhite);
+                    safeColors[currentColor] = safeRectangle.Contains(x, y) ? Color.Transparent : (failRectangle.Contains(x, y) ? new Color(0, 0, 0, 255) : Color.Transparent);
                     // Opaque black for every pixel outside failRectangle, so the two textures
                     // together shade every pixel outside safeRectangle.
-                    failColors[currentColor] = failRectangle.Contains(x, y) ? Color.TransparentWhite : new Color(0, 0, 0, 255);
+                    failColors[currentColor] = failRectangle.Contains(x, y) ? Color.Transparent : new Color(0, 0, 0, 255);
                 }
             }
 
@@ -82,7 +82,7 @@ namespace TriviaGame
         public override void Draw(GameTime gameTime)
         {
             // sends draws according to batch rules
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             // sends textures to batch for drawing
             spriteBatch.Draw(safeZoneTexture, Vector2.Zero, new Color(255, 255, 255));
             // A white tint leaves the texture colours unchanged.
