@@ -252,6 +252,44 @@ namespace TriviaGame.Tests
             yield return WaitFor("the main menu", () => Get<bool>("titleDone") && Get<bool>("menuReady"));
         }
 
+        /// <summary>The answer buttons by on-screen slot: Y = 0, X = 1, B = 2, A = 3.</summary>
+        public static readonly string[] AnswerButtons = { "Y", "X", "B", "A" };
+
+        /// <summary>From the start to avatar select through the given menu rows.</summary>
+        public IEnumerable ToAvatar(params int[] rows)
+        {
+            yield return ToMainMenu();
+            foreach (int row in rows)
+            {
+                yield return Choose(row);
+            }
+            yield return Screen("Avatar");
+        }
+
+        /// <summary>Joins the pads' seats and starts the game with Start.</summary>
+        public IEnumerable StartWith(params int[] pads)
+        {
+            foreach (int pad in pads)
+            {
+                yield return Tap(pad, "A");
+            }
+            yield return Tap(pads[0], "Start");
+            yield return WaitFor("the main game", () => State() == "MainGame1" && Get<bool>("endLoading") && Get<bool>("fadeInDone"));
+        }
+
+        /// <summary>Waits until a question's answers are all shown and its timer runs.</summary>
+        public Func<bool> Question()
+        {
+            return WaitFor("a question", () => Get<bool>("questionReady") && Get<bool>("timeCount") && !Get<bool>("voicePlaying"));
+        }
+
+        /// <summary>The turn player picks a category with a button, fired on release.</summary>
+        public IEnumerable Pick(string button)
+        {
+            yield return WaitFor("the category choice", () => !Get<bool>("questionReady") && !Get<bool>("voicePlaying") && Get<int>("questionsAsked") == 0);
+            yield return Tap(Get<int>("whosTurn"), button);
+        }
+
         /// <summary>Moves the cursor to a row of the page on screen and chooses it.</summary>
         public IEnumerable Choose(int row)
         {

@@ -147,7 +147,7 @@ namespace TriviaGame.Tests
         }
 
         [Fact]
-        public void TrialKeepsMultiplayerShut()
+        public void TrialKeepsMultiplayerShutAndLetsOnlyTheFirstPadJoin()
         {
             Harness.Play(h => Script(h));
 
@@ -157,6 +157,17 @@ namespace TriviaGame.Tests
                 yield return h.Choose(1);
                 Assert.Equal(0, h.Get<int>("titleChangedToo"));
                 Assert.Equal(0, h.Get<int>("cursorSet"));
+
+                yield return h.Choose(0);
+                yield return h.Choose(0);
+                yield return h.Screen("Avatar");
+                yield return h.Tap(2, "A");
+                yield return h.Tap(1, "A");
+                Assert.Equal(1, h.Get<int>("avatarSelection2"));
+                Assert.Equal(0, h.Get<int>("avatarSelection1"));
+                yield return h.Tap(2, "B");
+                yield return h.Tap(1, "A");
+                Assert.Equal(1, h.Get<int>("avatarSelection1"));
             }
         }
     }
