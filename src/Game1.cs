@@ -2826,7 +2826,7 @@ namespace TriviaGame
                             {
                                 if (whosTurn != 0)
                                 {
-                                    if (battleTime)
+                                    if (battleTime && avatarSelection1 != 0)
                                     {
                                         // A wrong answer costs points only on battle questions,
                                         // and the cost also scales with the time left. Answering

@@ -15,10 +15,11 @@ namespace TriviaGame.Tests
 {
     /// <summary>
     /// Runs Game1 as Program does, with the four virtual pads attached, and steps a script from a
-    /// component inside the game loop. A script yields waits (Func&lt;bool&gt;, true when done) or
-    /// nested scripts; each wait fails the test after its time is up.
+    /// component inside the game loop, once a drawn frame, so that SDL reads the pads between two
+    /// steps. A script yields waits (Func&lt;bool&gt;, true when done) or nested scripts; each wait
+    /// fails the test after its time is up.
     /// </summary>
-    public class Harness : GameComponent
+    public class Harness : DrawableGameComponent
     {
         const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -85,7 +86,7 @@ namespace TriviaGame.Tests
             typeof(SoundEffect).GetField("_systemState", any).SetValue(null, 0);
         }
 
-        public override void Update(GameTime gameTime)
+        public override void Draw(GameTime gameTime)
         {
             Frame++;
             Cue voice = Get<Cue>("voiceCue");
@@ -164,7 +165,7 @@ namespace TriviaGame.Tests
         }
 
         /// <summary>Waits until the condition holds, for at most the given seconds of game time.</summary>
-        public static Func<bool> WaitFor(string name, Func<bool> condition, double seconds = 30)
+        public Func<bool> WaitFor(string name, Func<bool> condition, double seconds = 30)
         {
             return new Until { Condition = condition, Seconds = seconds, Name = name }.Check;
         }

@@ -13,7 +13,7 @@ namespace TriviaGame.Tests
 
             static IEnumerable Script(Harness h)
             {
-                yield return Harness.WaitFor("the title", () => h.Get<bool>("fadeInDone") && h.Get<bool>("menuReady"));
+                yield return h.WaitFor("the title", () => h.Get<bool>("fadeInDone") && h.Get<bool>("menuReady"));
                 yield return h.Push(1, "LeftY", -1);
                 Assert.Equal(0, h.Get<int>("cursorSet"));
 
@@ -22,7 +22,7 @@ namespace TriviaGame.Tests
                 Assert.Equal(new[] { "IntroGame" }, h.Voices);
                 Assert.False(h.Get<bool>("titleDone"));
                 h.Pads.Set(3, "A", 0);
-                yield return Harness.WaitFor("the title to close", () => h.Get<bool>("titleDone"));
+                yield return h.WaitFor("the title to close", () => h.Get<bool>("titleDone"));
                 Assert.True(h.Get<Cue>("voiceCue") == null || h.Get<Cue>("voiceCue").IsStopped);
 
                 yield return h.Push(1, "LeftY", -1);
@@ -74,7 +74,7 @@ namespace TriviaGame.Tests
             {
                 yield return h.ToMainMenu();
                 yield return h.Choose(2);
-                yield return Harness.WaitFor("the game to end", () => false, 5);
+                yield return h.WaitFor("the game to end", () => false, 5);
             }
         }
 

@@ -13,11 +13,11 @@ namespace TriviaGame.Tests
 
             static IEnumerable Script(Harness h)
             {
-                yield return Harness.WaitFor("the loader to fade in", () => h.Get<bool>("fadeIntoLoaderDone") && !h.Get<bool>("fadeIntoLoader"));
-                yield return Harness.WaitFor("the loader to fade out", () => h.Get<bool>("fadeLoaderDone") && h.Get<bool>("endLoading"));
-                yield return Harness.WaitFor("the title fade", () => h.Get<bool>("fadeInDone"));
+                yield return h.WaitFor("the loader to fade in", () => h.Get<bool>("fadeIntoLoaderDone") && !h.Get<bool>("fadeIntoLoader"));
+                yield return h.WaitFor("the loader to fade out", () => h.Get<bool>("fadeLoaderDone") && h.Get<bool>("endLoading"));
+                yield return h.WaitFor("the title fade", () => h.Get<bool>("fadeInDone"));
                 Assert.Equal("Title", h.State());
-                yield return Harness.WaitFor("the menu music", () => h.Get<Cue>("bgmCue") != null);
+                yield return h.WaitFor("the menu music", () => h.Get<Cue>("bgmCue") != null);
                 Assert.Equal("Trivia_MenuAvatarSelect", h.Get<Cue>("bgmCue").Name);
             }
         }
