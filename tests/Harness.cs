@@ -45,7 +45,7 @@ namespace TriviaGame.Tests
         /// Plays the script through; with gameEnds, the game is to end by itself before the script
         /// does.
         /// </summary>
-        public static void Play(Func<Harness, IEnumerable> script, bool trial = true, bool gameEnds = false, GameComponent[] components = null)
+        public static void Play(Func<Harness, IEnumerable> script, bool trial = true, bool gameEnds = false, Func<Game, GameComponent[]> setup = null)
         {
             Guide.IsTrialMode = trial;
             try
@@ -56,7 +56,7 @@ namespace TriviaGame.Tests
                     harness.Pads = VirtualPads.Attach();
                     harness.scripts.Push(script(harness).GetEnumerator());
                     game.Components.Add(harness);
-                    foreach (GameComponent component in components ?? new GameComponent[0])
+                    foreach (GameComponent component in setup?.Invoke(game) ?? new GameComponent[0])
                     {
                         game.Components.Add(component);
                     }
