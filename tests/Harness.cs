@@ -75,6 +75,22 @@ namespace TriviaGame.Tests
             }
         }
 
+        /// <summary>Makes a Game1 as Program does, without running it, for the rules' tests.</summary>
+        public static void WithGame(Action<Game1> test)
+        {
+            try
+            {
+                using (Game1 game = new Game1())
+                {
+                    test(game);
+                }
+            }
+            finally
+            {
+                ForgetDisposedGame();
+            }
+        }
+
         /// <summary>
         /// MonoGame keeps two statics past a disposed Game: the GL context, to be deleted on the
         /// next frame (after SDL has quit, so that crashes), and the audio state, which then says
@@ -194,13 +210,23 @@ namespace TriviaGame.Tests
 
         public T Get<T>(string name)
         {
-            return (T)Field(name).GetValue(Game);
+            return (T)Get(Game, name);
         }
 
         public void Set(string name, object value)
         {
+            Set(Game, name, value);
+        }
+
+        public static object Get(Game1 game, string name)
+        {
+            return Field(name).GetValue(game);
+        }
+
+        public static void Set(Game1 game, string name, object value)
+        {
             FieldInfo field = Field(name);
-            field.SetValue(Game, field.FieldType.IsEnum && value is string s ? Enum.Parse(field.FieldType, s) : value);
+            field.SetValue(game, field.FieldType.IsEnum && value is string s ? Enum.Parse(field.FieldType, s) : value);
         }
 
         public string State(string name = "gameState")
