@@ -4812,6 +4812,12 @@ namespace TriviaGame
 
         private void continueBGM()
         {
+            // The music cue plays through once, so it is started again whenever it has ended.
+            if (bgmCue != null && bgmCue.IsStopped)
+            {
+                bgmCue = soundBank.GetCue(bgmCue.Name);
+                bgmCue.Play();
+            }
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace TriviaGame.Tests
     {
         const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        public readonly Game1 Game;
+        readonly Game1 trivia;
         public VirtualPads Pads;
         public int Frame;
         /// <summary>Every voice line started so far, in order.</summary>
@@ -38,7 +38,7 @@ namespace TriviaGame.Tests
 
         Harness(Game1 game) : base(game)
         {
-            Game = game;
+            trivia = game;
         }
 
         /// <summary>
@@ -210,12 +210,12 @@ namespace TriviaGame.Tests
 
         public T Get<T>(string name)
         {
-            return (T)Get(Game, name);
+            return (T)Get(trivia, name);
         }
 
         public void Set(string name, object value)
         {
-            Set(Game, name, value);
+            Set(trivia, name, value);
         }
 
         public static object Get(Game1 game, string name)
@@ -231,12 +231,12 @@ namespace TriviaGame.Tests
 
         public string State(string name = "gameState")
         {
-            return Field(name).GetValue(Game).ToString();
+            return Field(name).GetValue(trivia).ToString();
         }
 
         public object Call(string name, params object[] args)
         {
-            return Call(Game, name, args);
+            return Call(trivia, name, args);
         }
 
         public static object Call(object target, string name, params object[] args)

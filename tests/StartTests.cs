@@ -18,7 +18,13 @@ namespace TriviaGame.Tests
                 yield return h.WaitFor("the title fade", () => h.Get<bool>("fadeInDone"));
                 Assert.Equal("Title", h.State());
                 yield return h.WaitFor("the menu music", () => h.Get<Cue>("bgmCue") != null);
+                Cue first = h.Get<Cue>("bgmCue");
+                Assert.Equal("Trivia_MenuAvatarSelect", first.Name);
+
+                // The music goes on after the cue has played through.
+                yield return h.WaitFor("the music to go on", () => h.Get<Cue>("bgmCue") != first, 3);
                 Assert.Equal("Trivia_MenuAvatarSelect", h.Get<Cue>("bgmCue").Name);
+                Assert.True(h.Get<Cue>("bgmCue").IsPlaying);
             }
         }
     }
