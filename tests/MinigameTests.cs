@@ -13,10 +13,7 @@ namespace TriviaGame.Tests
         /// <summary>A long game of four from the counter given, played through one round.</summary>
         static IEnumerable LongGameRound(Harness h, int counter)
         {
-            yield return h.ToMainMenu();
-            yield return h.Choose(1);
-            yield return h.Choose(2);
-            yield return h.Screen("Avatar");
+            yield return h.ToAvatar(1, 2);
             yield return h.StartWith(1, 2, 3, 4);
             h.Set("questionCounter", counter);
             yield return h.Pick("Y");

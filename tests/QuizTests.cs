@@ -167,10 +167,7 @@ namespace TriviaGame.Tests
 
             static IEnumerable Script(Harness h)
             {
-                yield return h.ToMainMenu();
-                yield return h.Choose(1);
-                yield return h.Choose(0);
-                yield return h.Screen("Avatar");
+                yield return h.ToAvatar(1, 0);
                 yield return h.StartWith(2, 3);
                 int first = h.Get<int>("whosTurn");
                 int other = first == 2 ? 3 : 2;
