@@ -30,7 +30,7 @@ namespace Microsoft.Xna.Framework.GamerServices
             {
                 if (GamePad.GetState(index).IsConnected && Gamer.SignedInGamers[index] == null)
                 {
-                    Gamer.SignedInGamers.SignIn(new SignedInGamer(index));
+                    Gamer.SignedInGamers.SignIn(index);
                 }
             }
         }
@@ -43,11 +43,8 @@ namespace Microsoft.Xna.Framework.GamerServices
 
     public class SignedInGamer : Gamer
     {
-        public PlayerIndex PlayerIndex { get; }
-
-        internal SignedInGamer(PlayerIndex index)
+        internal SignedInGamer()
         {
-            PlayerIndex = index;
         }
     }
 
@@ -57,9 +54,9 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         public SignedInGamer this[PlayerIndex index] { get { return gamers[(int)index]; } }
 
-        internal void SignIn(SignedInGamer gamer)
+        internal void SignIn(PlayerIndex index)
         {
-            gamers[(int)gamer.PlayerIndex] = gamer;
+            gamers[(int)index] = new SignedInGamer();
         }
     }
 }

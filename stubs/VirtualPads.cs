@@ -94,19 +94,14 @@ namespace TriviaGame.Stubs
         }
 
         /// <summary>
-        /// Unplugs one pad, or all four with pad 0.
+        /// Unplugs the four pads.
         /// </summary>
-        public void Detach(int pad = 0)
+        public void Detach()
         {
             for (int i = 0; i < 4; i++)
             {
-                if (joysticks[i] == IntPtr.Zero || (pad != 0 && pad != i + 1))
-                {
-                    continue;
-                }
                 int instance = SDL_JoystickInstanceID(joysticks[i]);
                 SDL_JoystickClose(joysticks[i]);
-                joysticks[i] = IntPtr.Zero;
                 for (int index = 0; index < SDL_NumJoysticks(); index++)
                 {
                     if (SDL_JoystickGetDeviceInstanceID(index) == instance)
