@@ -804,11 +804,11 @@ namespace TriviaGame
                 spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(GraphicsDevice);
 
-                // Starts the fade out of the loader image from fully visible, since fade goes to 0
-                // here and Draw counts it back from 255.
+                // Starts the fade out of the loader image from fully visible: Draw counts fade
+                // down from 255.
                 fadeLoader = true;
                 isLoaded = true;
-                fade = 0;
+                fade = 255;
             }
             else
             {

@@ -14,7 +14,10 @@ namespace TriviaGame.Tests
             static IEnumerable Script(Harness h)
             {
                 yield return h.WaitFor("the loader to fade in", () => h.Get<bool>("fadeIntoLoaderDone") && !h.Get<bool>("fadeIntoLoader"));
-                yield return h.WaitFor("the loader to fade out", () => h.Get<bool>("fadeLoaderDone") && h.Get<bool>("endLoading"));
+                yield return h.WaitFor("the loader to fade out", () => h.Get<bool>("fadeLoader") && !h.Get<bool>("fadeLoaderDone"), 2);
+                int fadeStart = h.Frame;
+                yield return h.WaitFor("the loader to be gone", () => h.Get<bool>("fadeLoaderDone") && h.Get<bool>("endLoading"));
+                Assert.InRange(h.Frame - fadeStart, 60, 66);
                 yield return h.WaitFor("the title fade", () => h.Get<bool>("fadeInDone"));
                 Assert.Equal("Title", h.State());
                 yield return h.WaitFor("the menu music", () => h.Get<Cue>("bgmCue") != null);
