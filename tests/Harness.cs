@@ -102,15 +102,20 @@ namespace TriviaGame.Tests
             typeof(SoundEffect).GetField("_systemState", any).SetValue(null, 0);
         }
 
-        public override void Draw(GameTime gameTime)
+        // Voice lines are short, so they are looked for on every update, drawn or not.
+        public override void Update(GameTime gameTime)
         {
-            Frame++;
             Cue voice = Get<Cue>("voiceCue");
             if (voice != null && voice != lastVoice)
             {
                 Voices.Add(voice.Name);
             }
             lastVoice = voice;
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            Frame++;
             if (done || failure != null)
             {
                 return;

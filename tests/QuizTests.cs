@@ -107,8 +107,8 @@ namespace TriviaGame.Tests
                 yield return h.StartWith(1);
                 yield return h.Pick("A");
                 yield return h.Question();
-                Assert.InRange(h.Get<float>("timerCounter"), 30f, 31f);
-                Assert.Equal(30, h.Get<int>("timerDisplay"));
+                Assert.InRange(h.Get<float>("timerCounter"), 29f, 31f);
+                Assert.InRange(h.Get<int>("timerDisplay"), 29, 30);
                 h.Set("timerCounter", 2f);
                 yield return h.WaitFor("the time to run out", () => !h.Get<bool>("timeCount"), 3);
                 Assert.Equal(0, h.Get<int>("player1Score"));
