@@ -9,11 +9,6 @@ namespace TriviaGame.Tests
     /// <summary>The rules the jobs rest on, called on a Game1 that is made but not run.</summary>
     public class RuleTests
     {
-        static void WithGame(Action<Game1> test)
-        {
-            Harness.WithGame(test);
-        }
-
         static string[,] Rows(int count)
         {
             string[,] rows = new string[count + 1, 6];
@@ -31,7 +26,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void RandomizeAnswerShowsTheFourAnswersShuffledWithTheFirstMarkedCorrect()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 int[] correctSlots = new int[4];
                 for (int run = 0; run < 100; run++)
@@ -57,7 +52,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void RandomizeAnswerDrawsAgainPastUsedRows()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 string[,] rows = Rows(2);
                 rows[0, 0] = "";
@@ -69,7 +64,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void ShiftsPackAnswersLeftAndUsedRowsUp()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 string[,] rows = Rows(4);
                 rows[2, 2] = "";
@@ -87,7 +82,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void LongQuestionsAndAnswersBreakAtASpaceWithinFiftyTwoCharacters()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 string atSpace = new string('a', 50) + " " + new string('b', 10);
                 string inWord = new string('a', 45) + " " + new string('b', 20);
@@ -118,7 +113,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void CompareScoresNamesASingleTopScoreElseATie()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 Assert.Equal(1, Harness.Call(game, "CompareScores", 300, 100, 0, 0));
                 Assert.Equal(4, Harness.Call(game, "CompareScores", 0, 0, 0, 500));
@@ -130,7 +125,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void PlacesPayRacePointsByDivisionAndCandyPointsByTable()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 Harness.Call(game, "dividePointsBy", 1, 2, 3, 4, 1000);
                 Harness.Call(game, "dividePointsBy", -1, 0, 1, 2, 1000);
@@ -143,7 +138,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void TitleSafeAreaKeepsTheCentredShareOfTheViewport()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 Assert.Equal(new Rectangle(64, 36, 1152, 648), SafeZone.GetTitleSafeArea(game.GraphicsDevice, 0.9f));
                 Rectangle inner = SafeZone.GetTitleSafeArea(game.GraphicsDevice, 0.8f);
@@ -156,7 +151,7 @@ namespace TriviaGame.Tests
         [Fact]
         public void AnimationLoopsOrHoldsItsLastFrame()
         {
-            WithGame(game =>
+            Harness.WithGame(game =>
             {
                 Texture2D strip = new Texture2D(game.GraphicsDevice, 640, 64);
                 SpriteBatch batch = new SpriteBatch(game.GraphicsDevice);
