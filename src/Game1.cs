@@ -548,6 +548,14 @@ namespace TriviaGame
             if (spriteBatch == null)
                 spriteBatch = new SpriteBatch(GraphicsDevice);
 
+            // Each load makes its own engine and banks, so the ones made before are let go first.
+            if (audioEngine != null)
+            {
+                soundBank.Dispose();
+                waveBank.Dispose();
+                audioEngine.Dispose();
+            }
+
             audioEngine = new AudioEngine(@"Content\Audio\TriviaSound.xgs");
             waveBank = new WaveBank(audioEngine, @"Content\Audio\Wave Bank.xwb");
             soundBank = new SoundBank(audioEngine, @"Content\Audio\Sound Bank.xsb");
@@ -1736,6 +1744,7 @@ namespace TriviaGame
                 }
             }
 
+            reader.Close();
             return questions;
         }
 
@@ -2940,7 +2949,7 @@ namespace TriviaGame
                                     // comparison keeps the lower-numbered player.
                                     int checkValue = 0, checkWho = randNum.Next(1, 5);
 
-                                    if (player1Time > player2Time)
+                                    if (player1Time >= player2Time)
                                     {
                                         checkValue = player1Time;
                                         checkWho = 1;

@@ -1,5 +1,6 @@
 using System.Collections;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
@@ -15,6 +16,9 @@ namespace TriviaGame.Tests
             static IEnumerable Script(Harness h)
             {
                 yield return h.ToAvatar(0, 0);
+                AudioEngine avatarAudio = h.Get<AudioEngine>("audioEngine");
+                SoundBank avatarSounds = h.Get<SoundBank>("soundBank");
+                WaveBank avatarWaves = h.Get<WaveBank>("waveBank");
                 yield return h.Tap(1, "A");
                 Assert.Equal(1, h.Get<int>("avatarSelection1"));
                 int[] expected = { 2, 1, 8, 1 };
@@ -35,6 +39,9 @@ namespace TriviaGame.Tests
 
                 yield return h.Tap(2, "B");
                 yield return h.Screen("Title");
+
+                // The new state's load lets go of the avatar screen's engine and banks.
+                Assert.True(avatarAudio.IsDisposed && avatarSounds.IsDisposed && avatarWaves.IsDisposed);
             }
         }
 
