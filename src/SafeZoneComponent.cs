@@ -25,7 +25,7 @@ namespace TriviaGame
             // every other drawable component.
             DrawOrder = Int32.MaxValue;
         }
-        #region Сontent
+        #region Content
         // Loads textures and contents for instance
         protected override void LoadContent()
         {
