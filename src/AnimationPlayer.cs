@@ -67,8 +67,8 @@ namespace TriviaGame
 
             // Position and size are scaled by 0.9 and offset by the safe area, mapping screen
             // coordinates into the 90 percent title-safe region.
-            Rectangle safeRect = new Rectangle((int)(safe.X + position.X * 0.9f), (int)(safe.Y + position.Y * 0.9f),
-                (int) (Animation.Texture.Height * 0.9f), (int) (Animation.Texture.Height*0.9f));
+            Rectangle safeRect = new Rectangle((int)(safe.X + position.X * Game1.scale), (int)(safe.Y + position.Y * Game1.scale),
+                (int) (Animation.Texture.Height * Game1.scale), (int) (Animation.Texture.Height*Game1.scale));
 
             // Origin is bottom-center, so position marks where the sprite stands.
             spriteBatch.Draw(Animation.Texture, safeRect, sourceRect, Color.White, 0.0f, Origin, spriteEffects, 0.0f);

@@ -1818,7 +1818,7 @@ namespace TriviaGame
 
                 if (menuExit == true)
                 {
-                    if (menuPos.Y < 768)
+                    if (menuPos.Y < backBufferHeight)
                     {
                         menuPos.Y += menuSpd;
                         menuSpd += 0.5f;
@@ -2841,7 +2841,7 @@ namespace TriviaGame
                                         // and the cost also scales with the time left. Answering
                                         // wrong at 20 seconds loses 20 × 100 = 2000, so a fast
                                         // wrong guess costs the most.
-                                        AddScore(player1Time, 0, 0, 0, -100);
+                                        AddScore(player1Time, 0, 0, 0, -pointMultiply);
                                     }
                                 }
                                 if (avatarSelection1 != 0)
@@ -2868,7 +2868,7 @@ namespace TriviaGame
                                 {
                                     if (battleTime && avatarSelection2 != 0)
                                     {
-                                        AddScore(0, player2Time, 0, 0, -100);
+                                        AddScore(0, player2Time, 0, 0, -pointMultiply);
                                     }
                                 }
 
@@ -2896,7 +2896,7 @@ namespace TriviaGame
                                 {
                                     if (battleTime)
                                     {
-                                        AddScore(0, 0, player3Time, 0, -100);
+                                        AddScore(0, 0, player3Time, 0, -pointMultiply);
                                     }
                                 }
                                 if (avatarSelection3 != 0)
@@ -2923,7 +2923,7 @@ namespace TriviaGame
                                 {
                                     if (battleTime)
                                     {
-                                        AddScore(0, 0, 0, player4Time, -100);
+                                        AddScore(0, 0, 0, player4Time, -pointMultiply);
                                     }
                                 }
                                 if (avatarSelection4 != 0)
@@ -5268,8 +5268,8 @@ namespace TriviaGame
         }
 
         /// <summary>
-        /// Each player's first argument multiplies baseScore. Callers pass the answer time with 100
-        /// or -100, and 0 for players who are not scored.
+        /// Each player's first argument multiplies baseScore. Callers pass the answer time with
+        /// pointMultiply or -pointMultiply, and 0 for players who are not scored.
         /// </summary>
         private void AddScore(int p1Multiby, int p2Multiby, int p3Multiby, int p4Multiby, int baseScore)
         {

@@ -46,7 +46,7 @@ namespace TriviaGame
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Rectangle safe)
         {
             // Scaled by 0.9 from the safe area's corner: X = 100 with safe.X = 64 draws at 154.
-            spriteBatch.Draw(jellyBeanTex, new Vector2(safe.X + (.9f * jellyBeanPosition.X), safe.Y + (.9f * jellyBeanPosition.Y)), jellyBeanColor);
+            spriteBatch.Draw(jellyBeanTex, new Vector2(safe.X + (Game1.scale * jellyBeanPosition.X), safe.Y + (Game1.scale * jellyBeanPosition.Y)), jellyBeanColor);
         }
     }
 }
