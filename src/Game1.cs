@@ -3604,7 +3604,7 @@ namespace TriviaGame
                                             int goRace = 0;
                                             // Next(0, 2) already returns 0 or 1; the clamp keeps
                                             // the choice between exactly two minigames.
-                                            goRace = (int)MathHelper.Clamp((float)randNum.Next(0, 2), 0, 1);
+                                            goRace = (int)MathHelper.Clamp(randNum.Next(0, 2), 0, 1);
 
                                             if (goRace == 0)
                                             {
@@ -3653,7 +3653,7 @@ namespace TriviaGame
 
                             int tempRand = 0;
                             // Next(0, 4) returns 0 to 3, one per category.
-                            tempRand = (int)MathHelper.Clamp((float)randNum.Next(0, 4), 0, 3);
+                            tempRand = (int)MathHelper.Clamp(randNum.Next(0, 4), 0, 3);
                             
                             if (tempRand == 0)
                             {

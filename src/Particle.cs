@@ -41,7 +41,7 @@ namespace TriviaGame
             rotationSpeed = rot;//this is the speed of the rotation
             setColor = Color.White;//this is the color of this particle
             //this is the origin of a particle which is what will determine what part of a particle will be rotated
-            origin = new Vector2((float)(tex.Width / 2), (float)(tex.Height / 2));
+            origin = new Vector2(tex.Width / 2, tex.Height / 2);
             scale = size;//this is the scale of the particle
             particleType = AI;//sets the particle type (line down...etc)
             maxY = maxy;
@@ -58,7 +58,7 @@ namespace TriviaGame
             rotationSpeed = rot;//this is the speed of the rotation
             setColor = new Color(r, g, b);//this is the color of this particle
             //this is the origin of a particle which is what will determine what part of a particle will be rotated
-            origin = new Vector2((float)(tex.Width / 2), (float)(tex.Height / 2));
+            origin = new Vector2(tex.Width / 2, tex.Height / 2);
             scale = size;//this is the scale of the particle
             particleType = AI;//sets the particle type (line down...etc)
             maxX = maxx;
@@ -73,7 +73,7 @@ namespace TriviaGame
             rotationSpeed = rot;//this is the speed of the rotation
             setColor = new Color(color, color, color);//this is the color of this particle
             //this is the origin of a particle which is what will determine what part of a particle will be rotated
-            origin = new Vector2((float)(tex.Width / 2), (float)(tex.Height / 2));
+            origin = new Vector2(tex.Width / 2, tex.Height / 2);
             scale = size;//this is the scale of the particle
             particleType = AI;//sets the particle type (line down...etc)
             maxX = maxx;
