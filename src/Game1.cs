@@ -5612,22 +5612,14 @@ namespace TriviaGame
 
         private Rectangle returnScaled(Vector2 vec, Texture2D tex)
         {
-            Rectangle temp = new Rectangle();
-
-            temp = new Rectangle((int)(safeZone.X + (vec.X * scale)), (int)(safeZone.Y + (vec.Y * scale)),
+            return new Rectangle((int)(safeZone.X + (vec.X * scale)), (int)(safeZone.Y + (vec.Y * scale)),
                 (int)(tex.Width * scale), (int)(tex.Height * scale));
-
-            return temp;
         }
 
         private Rectangle returnScaled(float X, float Y, Texture2D tex)
         {
-            Rectangle temp = new Rectangle();
-
-            temp = new Rectangle((int)X, (int)Y,
+            return new Rectangle((int)X, (int)Y,
                 (int)(tex.Width * scale), (int)(tex.Height * scale));
-
-            return temp;
         }
 
         private void checkFPS(GameTime gameTime, SpriteBatch _Sprites)
