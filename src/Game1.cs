@@ -1530,7 +1530,7 @@ namespace TriviaGame
             // The upper bound for the answer column draw. It starts at 5 so the first draw covers
             // columns 1 to 4, and it drops by one per answer taken because shiftQuestionDown packs
             // the remaining answers into the lower columns.
-            int danger = 5;
+            int answerLimit = 5;
             bool check = false;
 
             questionColor.A = 0;
@@ -1561,7 +1561,7 @@ namespace TriviaGame
                     {
                         // Column 1 of each row holds the correct answer as read from the XML file;
                         // the other columns hold the wrong ones.
-                        answerRandom = randNum.Next(1, danger);
+                        answerRandom = randNum.Next(1, answerLimit);
 
                         if (questions[questionCheck, answerRandom] != "")
                         {
@@ -1587,7 +1587,7 @@ namespace TriviaGame
                                 shiftQuestionDown(questionCheck, questions);
 
                                 counter++;
-                                danger--;
+                                answerLimit--;
                                 check = true;
                             }
 
@@ -1606,7 +1606,7 @@ namespace TriviaGame
                                 shiftQuestionDown(questionCheck, questions);
 
                                 counter++;
-                                danger--;
+                                answerLimit--;
                                 check = true;
                             }
 
@@ -1625,7 +1625,7 @@ namespace TriviaGame
                                 shiftQuestionDown(questionCheck, questions);
 
                                 counter++;
-                                danger--;
+                                answerLimit--;
                                 check = true;
                             }
 
@@ -1643,7 +1643,7 @@ namespace TriviaGame
                                 dispalyAnswer4 = questions[questionCheck, answerRandom];
 
                                 counter++;
-                                danger--;
+                                answerLimit--;
                                 check = true;
 
                                 BreakDisplayAnswer();
@@ -1689,17 +1689,17 @@ namespace TriviaGame
 
         /// <summary>
         /// Packs the answer columns toward column 1 after one has been blanked. For example, if
-        /// column 2 is taken, column 3 moves to 2 and column 4 moves to 3, so Next(1, danger) only
-        /// reaches filled cells.
+        /// column 2 is taken, column 3 moves to 2 and column 4 moves to 3, so Next(1, answerLimit)
+        /// only reaches filled cells.
         /// </summary>
-        private void shiftQuestionDown(int array1, string[,] questions)
+        private void shiftQuestionDown(int questionRow, string[,] questions)
         {
             for (int i = 1; i < 4; ++i)
             {
-                if (questions[array1, i] == "")
+                if (questions[questionRow, i] == "")
                 {
-                    questions[array1, i] = questions[array1, i + 1];
-                    questions[array1, i + 1] = "";
+                    questions[questionRow, i] = questions[questionRow, i + 1];
+                    questions[questionRow, i + 1] = "";
                 }
             }
         }
@@ -2778,43 +2778,43 @@ namespace TriviaGame
                         // Starts at the number of joined players and drops by one for each player
                         // who has locked in. Scoring runs only when every joined player has
                         // answered.
-                        int checkVoiceCheck = 0;
+                        int playersToAnswer = 0;
 
                         if (avatarSelection1 > 0)
                         {
-                            checkVoiceCheck++;
+                            playersToAnswer++;
                         }
                         if (avatarSelection2 > 0)
                         {
-                            checkVoiceCheck++;
+                            playersToAnswer++;
                         }
                         if (avatarSelection3 > 0)
                         {
-                            checkVoiceCheck++;
+                            playersToAnswer++;
                         }
                         if (avatarSelection4 > 0)
                         {
-                            checkVoiceCheck++;
+                            playersToAnswer++;
                         }
 
                         if (player1Answer != 4)
                         {
-                            checkVoiceCheck--;
+                            playersToAnswer--;
                         }
                         if (player2Answer != 4)
                         {
-                            checkVoiceCheck--;
+                            playersToAnswer--;
                         }
                         if (player3Answer != 4)
                         {
-                            checkVoiceCheck--;
+                            playersToAnswer--;
                         }
                         if (player4Answer != 4)
                         {
-                            checkVoiceCheck--;
+                            playersToAnswer--;
                         }
                         
-                        if (checkVoiceCheck == 0)
+                        if (playersToAnswer == 0)
                         {
                             if (player1Answer == correctAnswer)
                             {
