@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TriviaGame.Tests
 {
-    /// <summary>The rules the jobs rest on, called on a Game1 that is made but not run.</summary>
+    /// <summary>The game's rules, called on a Game1 that is made but not run.</summary>
     public class RuleTests
     {
         static string[,] Rows(int count)
